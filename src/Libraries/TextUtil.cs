@@ -60,7 +60,7 @@ namespace Got.Libraries
 
 
 		// -------------------------------------------------------------------
-		public static bool HasText( string text )
+		public static bool HasText( this string text )
 		{
 			return (text != null && text.Length > 0);
 		}
@@ -68,7 +68,7 @@ namespace Got.Libraries
 		
 		
 		// -------------------------------------------------------------------
-		public static bool IsEmpty( string text )
+		public static bool IsEmpty( this string text )
 		{
 			return (text == null || text.Length <= 0);
 		}

@@ -81,7 +81,7 @@ namespace Got.Libraries
 		
 		
 		// ----------------------------------------------------------------
-		public static void Show( string titleArg, string textArg, ToolTipIcon iconArg, double showDurationArg )
+		public static void Show( string titleArg, string textArg, ToolTipIcon iconArg, double showDurationArg = 0 )
 		{
 			Show( titleArg, textArg, iconArg, showDurationArg, 0, 0 );
 		}

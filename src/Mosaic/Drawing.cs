@@ -187,7 +187,7 @@ namespace Got.Mosaic
                 int boxBlockWidth;
                 int boxBlockHeight;
 
-                // Auto keeps these defaults: full block width and full usable height, placed at
+                // Fill keeps these defaults: full block width and full usable height, placed at
                 // the top-left.
                 boxBlockWidth = blockWidthIdeal;
                 boxBlockHeight = maxRectHeight;
@@ -196,8 +196,8 @@ namespace Got.Mosaic
 
                 int boxWidth;
                 int boxHeight;
-                // auto
-                if (boxAlignmentArg == CellTextBoxAlignment.Auto)
+                // fill
+                if (boxAlignmentArg == CellTextBoxAlignment.Fill)
                 {
                 }
                 else if (boxAlignmentArg == CellTextBoxAlignment.Centered)
@@ -288,8 +288,8 @@ namespace Got.Mosaic
 
                 int boxLeft;
                 int boxTop;
-                // auto
-                if (boxAlignmentArg == CellTextBoxAlignment.Auto)
+                // fill
+                if (boxAlignmentArg == CellTextBoxAlignment.Fill)
                 {
                     boxLeft = 0;
                     boxTop = 0;
@@ -847,7 +847,7 @@ namespace Got.Mosaic
                         }
                         else
                         {
-                            graphicsArg.DrawRectangle(penOpac, pictureRect);
+                            graphicsArg.DrawRectangle(penOpac, rect);
                         }
                     }
                 }
@@ -938,7 +938,7 @@ namespace Got.Mosaic
             ExportMosaicMode exportMosaicModeArg)
         {
             string fileName = null;
-            if ((descriptorArg != null) && (exportMosaicModeArg == ExportMosaicMode.Exact)) fileName = descriptorArg.FileName;
+            if ((descriptorArg != null) && (exportMosaicModeArg == ExportMosaicMode.Full)) fileName = descriptorArg.FileName;
 
             return
                 DrawCell(

@@ -675,7 +675,7 @@ namespace Got.Mosaic
 				}
 			}
 			this.SetupMosaic();
-			TooltipUtil.Show(null, "The picture files of the MATCHING cells have been replaced.", ToolTipIcon.Info);
+			TooltipUtil.Show(null, "The MATCHING cells have been cleared.", ToolTipIcon.Info);
 		}
 		private void ReplacePicturesForMatchingMenuItem_Click(object sender, EventArgs e)
 		{
@@ -881,7 +881,7 @@ namespace Got.Mosaic
 		{
 			// The splitter width is saved with the mosaic, and the grid is rebuilt only when it
 			// changed.
-			if (this.MosaicSettings.SearchFilterTreeWidth != this.MainSplitContainer.Panel1.Width)
+			if (this.MainSplitContainer.Panel1.Width > 0 && this.MosaicSettings.SearchFilterTreeWidth != this.MainSplitContainer.Panel1.Width)
 			{
 				this.MosaicSettings.SearchFilterTreeWidth = this.MainSplitContainer.Panel1.Width;
 				this.SetupMosaic();
@@ -1190,7 +1190,7 @@ namespace Got.Mosaic
 		private void ApplySearchFilter(TreeNode treeNodeArg, CellDescriptor descriptorArg)
 		{
 			if (descriptorArg == null) { throw new ArgumentNullException("descriptorArg"); }
-			descriptorArg.CellSearchStatus = (treeNodeArg == null) ? CellSearchStatus.NoFilter : CellSearchStatus.Search;
+			descriptorArg.CellSearchStatus = (treeNodeArg == null) ? CellSearchStatus.HasFilterMatchOrLinkedToFocusedFilter : CellSearchStatus.NoFilterMatchAndNotLinked;
 			if (treeNodeArg == null) { return; }
 			for (TreeNode node = treeNodeArg; node != null; node = node.Parent)
 			{
@@ -1313,7 +1313,7 @@ namespace Got.Mosaic
 			if (descriptorArg.IsLinkedSearchFilter(searchFilterId)) { TooltipUtil.Show(null, String.Format(MainForm.AlreadyLinkedSearchFilterTemplate, namePath), ToolTipIcon.Info); return; }
 			this.MosaicSettings.IsModified = true;
 			descriptorArg.LinkedSearchFilters.Add(searchFilterId);
-			this.ApplySearchFilter(treeNodeArg, descriptorArg);
+			this.ApplySearchFilter(this.SearchFilterTreeView.SelectedNode, descriptorArg);
 			this.SetMosaicInfo();
 			this.DrawCell(descriptorArg.Column, descriptorArg.Row);
 			TooltipUtil.Show(null, String.Format(MainForm.LinkedSearchFilterTemplate, namePath), ToolTipIcon.Info);
@@ -1401,9 +1401,10 @@ namespace Got.Mosaic
 				if (column != this.ContextMenuDescriptor.Column || row != this.ContextMenuDescriptor.Row)
 				{
 					this.MosaicSettings.IsModified = true;
-					// Move gets the grid size, which can shift other cells, so the whole mosaic is
-					// rebuilt instead of two cells.
-					this.MosaicSettings.CellDescriptors.Move(this.ContextMenuDescriptor.Column, this.ContextMenuDescriptor.Row, column, row, this.MosaicSettings.MosaicColumns, this.MosaicSettings.MosaicRows);
+					// Move gets the size of the grid up to the end of the view, since the positions are
+					// absolute; it can shift other cells, so the whole mosaic is rebuilt instead of two
+					// cells.
+					this.MosaicSettings.CellDescriptors.Move(this.ContextMenuDescriptor.Column, this.ContextMenuDescriptor.Row, column, row, this.MosaicSettings.MosaicColumns + this.ColumnViewOffset, this.MosaicSettings.MosaicRows + this.RowViewOffset);
 					this.SetupMosaic();
 				}
 			}
@@ -1908,6 +1909,7 @@ namespace Got.Mosaic
 			this.RenamePictureFileMenuItem.Enabled = hasValidDescriptor;
 			this.RenameInternalPictureMenuItem.Enabled = hasValidDescriptor;
 			this.ViewPictureMenuItem.Enabled = hasValidDescriptor;
+			this.ExplorePictureMenuItem.Enabled = hasValidDescriptor;
 			this.ReloadPictureMenuItem.Enabled = hasValidDescriptor;
 			Boolean enabled = this.MosaicSettings.CellDescriptors.Count > 0;
 			// Save stays enabled for an empty mosaic that is modified, so clearing all cells can

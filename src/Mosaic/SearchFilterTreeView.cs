@@ -546,7 +546,7 @@ namespace Got.Mosaic {
             // Cells linked only to filters outside this node's subtree get their status switched
             // to the linked-to-other variant.
             if(searchFilter.DistinguishCellsLinkedToOther && !linkedToFocusedFilter && !linkedToChildFilter && cellDescriptorArg.LinkedSearchFilters.Count > 0) {
-                if(cellDescriptorArg.CellSearchStatus == CellSearchStatus.NoFilterMatchOrLinkedToOtherFilter) {
+                if(cellDescriptorArg.CellSearchStatus == CellSearchStatus.NoFilterMatchAndNotLinked) {
                     cellDescriptorArg.CellSearchStatus = CellSearchStatus.NoFilterMatchButLinkedToOtherFilter;
                 } else if(cellDescriptorArg.CellSearchStatus == CellSearchStatus.HasFilterMatchOrLinkedToFocusedFilter) {
                     cellDescriptorArg.CellSearchStatus = CellSearchStatus.HasFilterMatchButLinkedToOtherFilter;

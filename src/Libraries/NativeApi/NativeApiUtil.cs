@@ -11,6 +11,7 @@ namespace Got.Libraries.NativeApi
 		public const int WM_SYSCOMMAND = 0x112;
 		public const int SW_NORMAL = 1;
 		public const int SW_MAXIMIZE = 3;
+		public const int SW_SHOWMAXIMIZED = 3;
 		public const int SW_SHOWNOACTIVATE = 4;
 		public const int SW_MINIMIZED = 6;
 		public const int SW_RESTORE = 9;
