@@ -19,6 +19,14 @@ public sealed class Harness : IDisposable
     public readonly string Folder = Path.Combine(Path.GetTempPath(), "MosaicTests-" + Guid.NewGuid().ToString("N"));
     public MainForm Form;
 
+    /// <summary>
+    /// The checkout's top folder, above tests/Mosaic.Tests/bin/Debug/net48.
+    /// </summary>
+    public static string RepositoryFolder
+    {
+        get { return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(Harness).Assembly.Location), "..", "..", "..", "..", "..")); }
+    }
+
     public Harness()
     {
         Directory.CreateDirectory(Folder);
