@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Got.Libraries;
+using Got.Libraries.Forms;
 using Got.Mosaic;
 using Xunit;
 
@@ -288,6 +289,142 @@ public class CellTests
             harness.Click("ClipMosaicMenuItem");
             Assert.True(Clipboard.ContainsImage());
         }
+    }
+
+    [Fact]
+    public void MatchingCellsCommandsTakeOnlyTheCellsThatMatchTheSelectedFilter()
+    {
+        using (Harness harness = new Harness())
+        {
+            harness.Start(harness.Mosaic("matching.mos", 1, Harness.Cell(0, 0, "a.png", "Attack"), Harness.Cell(1, 0, "b.png", "Defend"), Harness.Cell(2, 0, "c.png", "Retreat")));
+            TreeNode filter = harness.AddFilter(harness.Tree.Nodes, "Fight", "attack;defend");
+            harness.Tree.SelectedNode = filter;
+            harness.Call("SetupMosaic");
+
+            harness.Click("ClipDirectivesForMatchingMenuItem");
+            Assert.Equal("DIRECTIVE 0101: Attack\nDIRECTIVE 0102: Defend\n", Clipboard.GetText());
+
+            // F in preview links a cell to Favorites; it is then shaded as linked to another filter,
+            // not taken as matching the selected one.
+            harness.Call("ShowPreview", harness.Settings.CellDescriptors[2, 0], true);
+            harness.Call("MainForm_KeyDown", null, new KeyEventArgs(Keys.F));
+            Assert.Same(filter, harness.Tree.SelectedNode);
+            Assert.Equal(CellSearchStatus.NoFilterMatchButLinkedToOtherFilter, harness.Settings.CellDescriptors[2, 0].CellSearchStatus);
+
+            harness.Click("ClipDirectivesAndLoreForMatchingMenuItem");
+            Assert.DoesNotContain("Retreat", Clipboard.GetText());
+            harness.Click("ClipSummaryInformationForMatchingMenuItem");
+            Assert.StartsWith("========================================\n0101 - Attack,", Clipboard.GetText());
+            harness.Click("ClipFullInformationForMatchingMenuItem");
+            Assert.Contains("ROW 1, COLUMN 2\n\nFILE \"b\"", Clipboard.GetText());
+        }
+    }
+
+    [Fact]
+    public void ExportMosaicWritesTheVisibleGridInTilesAndPrintTextOnWhite()
+    {
+        using (Harness harness = new Harness())
+        {
+            string red = harness.Picture("red.png", Color.Red);
+            harness.Start(harness.Mosaic("export.mos", 1, Harness.Cell(0, 0, red), Harness.Cell(2, 0, red), Harness.Cell(1, 2, red)));
+            harness.Settings.ExportWidth = 100;
+            harness.Settings.ExportHeight = 150;
+            harness.Settings.ExportColumns = 2;
+            harness.Settings.ExportQuality = 50;
+
+            string full = Directory.CreateDirectory(Path.Combine(harness.Folder, "full")).FullName;
+            harness.Call("ExportMosaic", full, ExportMosaicMode.Full);
+            string print = Directory.CreateDirectory(Path.Combine(harness.Folder, "print")).FullName;
+            harness.Call("ExportMosaic", print, ExportMosaicMode.PrintText);
+
+            // Tiles of 2 x 1 cells; the tile of row 2 column 3 holds no cell and is not written.
+            Assert.Equal(new[] { "01-01_01-02.png", "01-01_03-04.png", "03-03_01-02.png" }, Directory.GetFiles(full).Select(Path.GetFileName).OrderBy(name => name));
+            Assert.Equal(Directory.GetFiles(full).Select(Path.GetFileName).OrderBy(name => name), Directory.GetFiles(print).Select(Path.GetFileName).OrderBy(name => name));
+            using (Bitmap tile = new Bitmap(Path.Combine(full, "01-01_01-02.png")))
+            using (Bitmap text = new Bitmap(Path.Combine(print, "01-01_01-02.png")))
+            {
+                Assert.Equal(new Size(200, 150), tile.Size);
+                Assert.Equal(Color.Red.ToArgb(), tile.GetPixel(50, 75).ToArgb());
+                Assert.Equal(Color.White.ToArgb(), text.GetPixel(50, 75).ToArgb());
+            }
+            Assert.False(harness.Settings.DoExport);
+        }
+    }
+
+    [Fact]
+    public void CellsShowFrameAndTextBoxesInTheMosaicLanguage()
+    {
+        using (Harness harness = new Harness())
+        {
+            string picture = harness.Picture("grey.png", Color.Gray);
+            harness.Start(harness.Mosaic("text.mos", 0, Harness.Cell(0, 0, picture, "Attack twice.\nde=Zweimal angreifen.")));
+            Bitmap unchanged = CellBitmap(harness);
+            harness.Settings.Language = "de";
+            harness.Call("SetupMosaic");
+            Bitmap german = CellBitmap(harness);
+            harness.Settings.Language = "fr";
+            harness.Call("SetupMosaic");
+            Bitmap french = CellBitmap(harness);
+            Assert.False(SamePixels(unchanged, german));
+            Assert.False(SamePixels(french, german));
+
+            // French has no version: the default text is drawn, as a cell with only that text.
+            harness.Settings.CellDescriptors[0, 0].Directive = "Attack twice.";
+            harness.Settings.Language = null;
+            harness.Call("SetupMosaic");
+            Bitmap english = CellBitmap(harness);
+            Assert.True(SamePixels(french, english));
+
+            ToolStripMenuItem textBoxes = (ToolStripMenuItem)harness.Get("ShowTextBoxesMenuItem");
+            textBoxes.Checked = false;
+            harness.Click("ShowTextBoxesMenuItem");
+            Assert.False(harness.Settings.ShowTextBoxes);
+            Assert.False(SamePixels(english, CellBitmap(harness)));
+
+            Rectangle cell = harness.Form.GetCellRect(0, 0);
+            Color framed = ((Bitmap)harness.MosaicControl.BackgroundImage).GetPixel(cell.Left + 3, cell.Top + cell.Height / 2);
+            ToolStripMenuItem frame = (ToolStripMenuItem)harness.Get("ShowFrameMenuItem");
+            frame.Checked = false;
+            harness.Click("ShowFrameMenuItem");
+            Assert.False(harness.Settings.ShowCellFrame);
+            Assert.NotEqual(framed, ((Bitmap)harness.MosaicControl.BackgroundImage).GetPixel(cell.Left + 3, cell.Top + cell.Height / 2));
+        }
+    }
+
+    [Fact]
+    public void AboutAndHelpShowTheProgramAndItsCommands()
+    {
+        using (Harness harness = new Harness())
+        {
+            harness.Start();
+            AboutForm.ReleaseDate = "10.05.2014";
+            using (AboutForm about = new AboutForm())
+            using (HelpForm help = new HelpForm())
+            {
+                harness.Settings.SetupColors(help);
+                Assert.Equal("Mosaic", Control<Label>(about, "ProductNameLabel").Text);
+                Assert.Equal("Version " + typeof(MainForm).Assembly.GetName().Version + ", released on 10.05.2014", Control<Label>(about, "VersionLabel").Text);
+                TextBox text = Control<TextBox>(help, "HelpTextBox");
+                Assert.True(text.ReadOnly);
+                Assert.Contains("Ctrl+F3", text.Text);
+                Assert.Equal(harness.Settings.GeneralBackColor.Color, text.BackColor);
+            }
+        }
+    }
+
+    private static Bitmap CellBitmap(Harness harness)
+    {
+        Rectangle cell = harness.Form.GetCellRect(0, 0);
+        return ((Bitmap)harness.MosaicControl.BackgroundImage).Clone(cell, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+    }
+
+    private static bool SamePixels(Bitmap first, Bitmap second)
+    {
+        for (int y = 0; y < first.Height; ++y)
+        {
+            for (int x = 0; x < first.Width; ++x) { if (first.GetPixel(x, y) != second.GetPixel(x, y)) { return false; } }
+        }
+        return true;
     }
 
     private static Guid ImageFormat(Image image)
