@@ -27,6 +27,11 @@ public sealed class Harness : IDisposable
         get { return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(Harness).Assembly.Location), "..", "..", "..", "..", "..")); }
     }
 
+    public static AppSettings AppSettings
+    {
+        get { return (AppSettings)typeof(MainForm).Assembly.GetType("Got.Mosaic.Program").GetField("AppSettings").GetValue(null); }
+    }
+
     public Harness()
     {
         Directory.CreateDirectory(Folder);

@@ -38,32 +38,27 @@ namespace Got.Libraries.Forms
 			{
 			var sectionBackColor = System.Drawing.Color.FromArgb(90, 90, 90);
 			var viewBackColor = System.Drawing.Color.FromArgb(70, 70, 70);
-			var viewBorderColor = System.Drawing.Color.FromArgb(50, 50, 50);
 
 			//*** Form.
 
 			this.BackColor = System.Drawing.Color.Black;
 			this.ForeColor = System.Drawing.Color.LightGray;
 
-			//*** PropertyGrid.
+			//*** PropertyGrid (Mono's has no border and splitter colors).
 
 			this.SettingsGrid.BackColor = System.Drawing.Color.Black;
 			this.SettingsGrid.LineColor = viewBackColor;
 
 			this.SettingsGrid.CommandsBackColor = System.Drawing.Color.Black;
 			this.SettingsGrid.CommandsForeColor = System.Drawing.Color.LightGray;
-			this.SettingsGrid.CommandsBorderColor = sectionBackColor;
 
 			this.SettingsGrid.CategoryForeColor = System.Drawing.Color.LightGray;
-			this.SettingsGrid.CategorySplitterColor = System.Drawing.Color.LightGray;
 
 			this.SettingsGrid.ViewBackColor = sectionBackColor;
 			this.SettingsGrid.ViewForeColor = System.Drawing.Color.LightGray;
-			this.SettingsGrid.ViewBorderColor = viewBorderColor;
 
 			this.SettingsGrid.HelpBackColor = System.Drawing.Color.Black;
 			this.SettingsGrid.HelpForeColor = System.Drawing.Color.LightGray;
-			this.SettingsGrid.HelpBorderColor = viewBorderColor;
 
 			//*** Buttons.
 
