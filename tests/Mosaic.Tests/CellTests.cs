@@ -143,14 +143,14 @@ public class CellTests
             using (EditCellForm form = new EditCellForm(cell, linked, deleteLinks))
             {
                 Assert.Equal("Edit cell (row 3, column 2)", form.Text);
-                Assert.Equal("Old", Control<TextBox>(form, "DirectiveTextBox").Text);
-                Assert.Equal("\\Heroes; ", Control<TextBox>(form, "LinkedSearchFiltersTextBox").Text);
-                Control<TextBox>(form, "DirectiveTextBox").Text = "Attack twice.";
+                Assert.Equal("Old", Harness.Field<TextBox>(form, "DirectiveTextBox").Text);
+                Assert.Equal("\\Heroes; ", Harness.Field<TextBox>(form, "LinkedSearchFiltersTextBox").Text);
+                Harness.Field<TextBox>(form, "DirectiveTextBox").Text = "Attack twice.";
                 Assert.Equal("Old", cell.Directive);
 
-                Invoke(form, "DeleteLinkedSearchFiltersButton_Click");
-                Assert.Equal("", Control<TextBox>(form, "LinkedSearchFiltersTextBox").Text);
-                Invoke(form, "OkayButton_Click");
+                Harness.Handle(form, "DeleteLinkedSearchFiltersButton_Click");
+                Assert.Equal("", Harness.Field<TextBox>(form, "LinkedSearchFiltersTextBox").Text);
+                Harness.Handle(form, "OkayButton_Click");
                 Assert.Equal(DialogResult.OK, form.DialogResult);
             }
             Assert.Equal("Attack twice.", cell.Directive);
@@ -181,12 +181,12 @@ public class CellTests
             using (DeleteLinkedSearchFiltersForm form = new DeleteLinkedSearchFiltersForm(cell, harness.Tree))
             {
                 form.CreateControl();
-                ListBox list = Control<ListBox>(form, "LinkedSearchFiltersListBox");
+                ListBox list = Harness.Field<ListBox>(form, "LinkedSearchFiltersListBox");
                 list.SelectedIndex = 0;
-                Invoke(form, "LinkedSearchFiltersListBox_DoubleClick");
+                Harness.Handle(form, "LinkedSearchFiltersListBox_DoubleClick");
                 Assert.Equal(1, list.Items.Count);
                 Assert.Equal(2, cell.LinkedSearchFilters.Count);
-                Invoke(form, "OkayButton_Click");
+                Harness.Handle(form, "OkayButton_Click");
             }
             Assert.Equal(new[] { ((SearchFilter)first.Tag).Id }, cell.LinkedSearchFilters.Cast<string>());
         }
@@ -402,9 +402,9 @@ public class CellTests
             using (HelpForm help = new HelpForm())
             {
                 harness.Settings.SetupColors(help);
-                Assert.Equal("Mosaic", Control<Label>(about, "ProductNameLabel").Text);
-                Assert.Equal("Version " + typeof(MainForm).Assembly.GetName().Version + ", released on 10.05.2014", Control<Label>(about, "VersionLabel").Text);
-                TextBox text = Control<TextBox>(help, "HelpTextBox");
+                Assert.Equal("Mosaic", Harness.Field<Label>(about, "ProductNameLabel").Text);
+                Assert.Equal("Version " + typeof(MainForm).Assembly.GetName().Version + ", released on 10.05.2014", Harness.Field<Label>(about, "VersionLabel").Text);
+                TextBox text = Harness.Field<TextBox>(help, "HelpTextBox");
                 Assert.True(text.ReadOnly);
                 Assert.Contains("Ctrl+F3", text.Text);
                 Assert.Equal(harness.Settings.GeneralBackColor.Color, text.BackColor);
@@ -430,16 +430,6 @@ public class CellTests
     private static Guid ImageFormat(Image image)
     {
         return image.RawFormat.Guid;
-    }
-
-    private static T Control<T>(Form form, string name) where T : Control
-    {
-        return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-    }
-
-    private static void Invoke(Form form, string name)
-    {
-        form.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
     }
 
     private static void Drop(Harness harness, CellDescriptor source, int column, int row, int keyState)

@@ -114,10 +114,10 @@ public class FilterTests
 
             using (EditSearchFilterForm form = new EditSearchFilterForm(filter, true))
             {
-                Control<TextBox>(form, "NameTextBox").Text = "Heroes";
-                Control<ComboBox>(form, "FilterComboBox").Text = "hero";
+                Harness.Field<TextBox>(form, "NameTextBox").Text = "Heroes";
+                Harness.Field<ComboBox>(form, "FilterComboBox").Text = "hero";
                 Assert.Equal("Second", filter.Name);
-                form.GetType().GetMethod("OkayButton_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+                form.GetType().GetMethod("OkayButton_Click", BindingFlags.Instance | BindingFlags.NonPublic).Harness.Handle(form, new object[] { null, EventArgs.Empty });
             }
             Assert.Equal("Heroes", filter.Name);
             Assert.Equal("hero", filter.Filters);
@@ -205,7 +205,7 @@ public class FilterTests
                 .Invoke(harness.Tree, new object[] { new MouseEventArgs(MouseButtons.None, 0, bounds.Left + 2, bounds.Top + 2, 0) });
 
             Assert.True(tooltip.Visible);
-            string text = ((Control)typeof(TooltipPanel).GetField("TextLabel", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(tooltip)).Text;
+            string text = Harness.Field<Control>(tooltip, "TextLabel").Text;
             Assert.Equal("FILTER \"hero;!villain\"\n\nADDITIVE PARENT no\n\nDISTINGUISH LINKED yes\n\nCOMMENT\nThe good ones", text);
         }
     }
@@ -225,10 +225,5 @@ public class FilterTests
         Point point = harness.Tree.PointToScreen(new Point(dropNode.Bounds.Left + 2, dropNode.Bounds.Top + 2));
         typeof(SearchFilterTreeView).GetMethod("OnDragDrop", BindingFlags.Instance | BindingFlags.NonPublic)
             .Invoke(harness.Tree, new object[] { new DragEventArgs(data, keyState, point.X, point.Y, DragDropEffects.Copy, DragDropEffects.Copy) });
-    }
-
-    private static T Control<T>(Form form, string name) where T : Control
-    {
-        return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
     }
 }

@@ -138,6 +138,22 @@ public sealed class Harness : IDisposable
         return ((Bitmap)MosaicControl.BackgroundImage).GetPixel(cell.Left + cell.Width / 2, cell.Top + cell.Height / 2);
     }
 
+    /// <summary>
+    /// A private field of a dialog or panel, such as one of its controls.
+    /// </summary>
+    public static T Field<T>(object owner, string name)
+    {
+        return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+    }
+
+    /// <summary>
+    /// Runs a dialog's event handler as its button or list would.
+    /// </summary>
+    public static void Handle(object owner, string handlerName)
+    {
+        owner.GetType().GetMethod(handlerName, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, new object[] { null, EventArgs.Empty });
+    }
+
     public TreeNode AddFilter(TreeNodeCollection nodes, string name, string filters, bool addParentFilter = true)
     {
         TreeNode node = new TreeNode(name);

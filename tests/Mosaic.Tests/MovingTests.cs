@@ -92,7 +92,7 @@ public class MovingTests
             Thread.Sleep(400);
             harness.Call("ShowMosaicCellTooltip", rectangle.Left + 2, rectangle.Top + 2);
             Assert.True(tooltip.Visible);
-            string text = ((Control)typeof(TooltipPanel).GetField("TextLabel", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(tooltip)).Text;
+            string text = Harness.Field<Control>(tooltip, "TextLabel").Text;
             Assert.StartsWith("ROW 2, COLUMN 2\n\nFILE \"hero\"", text);
             Assert.Contains("COMMENT\n" + new string('c', 100) + "\n\n", text);
         }
