@@ -82,6 +82,11 @@ namespace Got.Mosaic
 		/// </summary>
 		private CellDescriptor ContextMenuDescriptor;
 		/// <summary>
+		/// True while a cell is dragged. Mono sends mouse moves during the drag, which must not
+		/// change the dragged ContextMenuDescriptor.
+		/// </summary>
+		private Boolean IsDraggingCell;
+		/// <summary>
 		/// Index of the first grid column shown. Every drawing, hit test and paste loop runs from
 		/// this offset to offset + MosaicColumns - 1.
 		/// </summary>
@@ -391,7 +396,12 @@ namespace Got.Mosaic
 				// A double click edits the cell. A single click starts a drag of the cell
 				// descriptor, which Mosaic_DragDrop reads back through ContextMenuDescriptor.
 				if (e.Clicks > 1) { this.EditCellMenuItem.PerformClick(); }
-				else { this.MosaicControl.DoDragDrop(this.ContextMenuDescriptor, DragDropEffects.Copy); }
+				else
+				{
+					this.IsDraggingCell = true;
+					try { this.MosaicControl.DoDragDrop(this.ContextMenuDescriptor, DragDropEffects.Copy); }
+					finally { this.IsDraggingCell = false; }
+				}
 			}
 			else if (e.Button == MouseButtons.Right)
 			{
@@ -405,7 +415,7 @@ namespace Got.Mosaic
 		}
 		private void Mosaic_MouseMove(object sender, MouseEventArgs e)
 		{
-			if (this.Drawing.InvalidGui(this.MosaicControl.ClientSize)) { return; }
+			if (this.IsDraggingCell || this.Drawing.InvalidGui(this.MosaicControl.ClientSize)) { return; }
 			this.EnableMosaicContextMenu(e.X, e.Y);
 			this.ShowMosaicCellTooltip(e.X, e.Y);
 		}

@@ -434,9 +434,13 @@ public class CellTests
 
     private static void Drop(Harness harness, CellDescriptor source, int column, int row, int keyState)
     {
-        // A left button press on the source cell starts the drag with the cell's descriptor.
+        // A left button press on the source cell starts the drag with the cell's descriptor;
+        // Mono then sends a mouse move at the drop point before the drop.
         harness.Set("ContextMenuDescriptor", source);
+        harness.Set("IsDraggingCell", true);
         Point target = harness.ScreenPoint(column, row);
+        Point client = harness.MosaicControl.PointToClient(target);
+        harness.Call("Mosaic_MouseMove", null, new MouseEventArgs(MouseButtons.None, 0, client.X, client.Y, 0));
         harness.Call("Mosaic_DragDrop", null, new DragEventArgs(new DataObject(source), keyState, target.X, target.Y, DragDropEffects.Copy, DragDropEffects.Copy));
     }
 }
