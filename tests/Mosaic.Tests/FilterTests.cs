@@ -117,7 +117,7 @@ public class FilterTests
                 Harness.Field<TextBox>(form, "NameTextBox").Text = "Heroes";
                 Harness.Field<ComboBox>(form, "FilterComboBox").Text = "hero";
                 Assert.Equal("Second", filter.Name);
-                form.GetType().GetMethod("OkayButton_Click", BindingFlags.Instance | BindingFlags.NonPublic).Harness.Handle(form, new object[] { null, EventArgs.Empty });
+                Harness.Handle(form, "OkayButton_Click");
             }
             Assert.Equal("Heroes", filter.Name);
             Assert.Equal("hero", filter.Filters);

@@ -122,7 +122,7 @@ public class StartAndFilesTests
                 Assert.Equal(3, settings.MosaicColumns);
                 Assert.True(settings.ShowTextBoxes);
 
-                form.GetType().GetMethod("OkayButton_Click", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Harness.Handle(form, new object[] { null, EventArgs.Empty });
+                Harness.Handle(form, "OkayButton_Click");
                 Assert.Equal(DialogResult.OK, form.DialogResult);
                 Assert.True(edited.ResetMosaic);
 
