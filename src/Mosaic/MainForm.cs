@@ -890,7 +890,7 @@ namespace Got.Mosaic
 		private void MainSplitContainer_SplitterMoved(object sender, SplitterEventArgs e)
 		{
 			// The splitter width is saved with the mosaic, and the grid is rebuilt only when it
-			// changed.
+			// changed. Mono raises this before it lays out the panels, while they have no width.
 			if (this.MainSplitContainer.Panel1.Width > 0 && this.MosaicSettings.SearchFilterTreeWidth != this.MainSplitContainer.Panel1.Width)
 			{
 				this.MosaicSettings.SearchFilterTreeWidth = this.MainSplitContainer.Panel1.Width;
