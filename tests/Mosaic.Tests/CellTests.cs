@@ -292,6 +292,25 @@ public class CellTests
     }
 
     [Fact]
+    public void ReplacePicturePathsAndCopyPictureFilesAreOfferedOnlyWithPictures()
+    {
+        // Both commands start with a folder dialog and hold no method behind it: their entry in
+        // the menu is what can be checked here.
+        using (Harness harness = new Harness())
+        {
+            harness.Start(harness.Mosaic("paths.mos", 1));
+            ToolStripMenuItem replace = (ToolStripMenuItem)harness.Get("ReplacePicturePathsMenuItem");
+            ToolStripMenuItem copy = (ToolStripMenuItem)harness.Get("CopyPictureFilesMenuItem");
+            harness.Call("EnableMosaicContextMenu", -1, -1);
+            Assert.False(replace.Enabled || copy.Enabled);
+
+            harness.Settings.CellDescriptors.Add(Harness.Cell(0, 0, "a.png"));
+            harness.Call("EnableMosaicContextMenu", -1, -1);
+            Assert.True(replace.Enabled && copy.Enabled);
+        }
+    }
+
+    [Fact]
     public void MatchingCellsCommandsTakeOnlyTheCellsThatMatchTheSelectedFilter()
     {
         using (Harness harness = new Harness())
