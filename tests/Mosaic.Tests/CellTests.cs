@@ -226,7 +226,7 @@ public class CellTests
             using (Image jpeg = Image.FromFile(Path.Combine(harness.Folder, "02_03_cat.jpg")))
             using (Bitmap png = new Bitmap(Path.Combine(harness.Folder, "02_03_cat.png")))
             {
-                Assert.Equal(ImageFormat(jpeg), System.Drawing.Imaging.ImageFormat.Jpeg.Guid);
+                Assert.Equal(System.Drawing.Imaging.ImageFormat.Jpeg.Guid, jpeg.RawFormat.Guid);
                 Assert.Equal(new Size(120, 100), png.Size);
                 Assert.Equal(Color.Red.ToArgb(), png.GetPixel(60, 50).ToArgb());
             }
@@ -444,11 +444,6 @@ public class CellTests
             for (int x = 0; x < first.Width; ++x) { if (first.GetPixel(x, y) != second.GetPixel(x, y)) { return false; } }
         }
         return true;
-    }
-
-    private static Guid ImageFormat(Image image)
-    {
-        return image.RawFormat.Guid;
     }
 
     private static void Drop(Harness harness, CellDescriptor source, int column, int row, int keyState)

@@ -164,11 +164,14 @@ public class StartAndFilesTests
             string broken = Path.Combine(harness.Folder, "broken.mos");
             File.WriteAllText(broken, "<MosaicSettings><CellDescriptors>");
 
+            string log = Got.Libraries.Instrumentation.LogManager.CurrentLogFileName;
+            long logged = File.Exists(log) ? new FileInfo(log).Length : 0;
             MosaicSettings blank = (MosaicSettings)SettingsFile.Load(broken, typeof(MosaicSettings), true);
             Assert.Empty(blank.CellDescriptors);
             Assert.Equal(broken, blank.FileName);
             Assert.False(blank.IsModified);
-            Assert.Contains("broken.mos", File.ReadAllText(Got.Libraries.Instrumentation.LogManager.CurrentLogFileName) + broken);
+            // Lenient mode logs the cause before it hands back the blank settings.
+            Assert.Contains("<Type>System.InvalidOperationException</Type>", File.ReadAllText(log).Substring((int)logged));
             Assert.NotNull(SettingsFile.Load(missing, typeof(MosaicSettings), true));
 
             Assert.Throws<FileNotFoundException>(() => SettingsFile.Load(missing, typeof(MosaicSettings), false));
