@@ -166,9 +166,11 @@ namespace Got.Mosaic
                 LinkedSearchFiltersListBox.SelectedItem);
 
             // List<T> raises no change notifications, and assigning the same list again would not
-            // rebind. Clearing the source first forces a refresh.
+            // rebind. Clearing the source first forces a refresh; an empty list stays unbound,
+            // since Mono's ListBox throws when it is bound to one.
             LinkedSearchFiltersListBox.DataSource = null;
-            LinkedSearchFiltersListBox.DataSource = IdPathPairs;
+            if (IdPathPairs.Count > 0)
+                LinkedSearchFiltersListBox.DataSource = IdPathPairs;
 
             if (LinkedSearchFiltersListBox.Items.Count > 0)
             {

@@ -16,12 +16,12 @@ namespace Got.Mosaic
 
 		/// <summary>
 		/// Returns the version of the text for the language, or the default text (what comes before
-		/// the first language line) when there is none. A null or empty language, or a text
-		/// without language lines, gives the text unchanged.
+		/// the first language line) when there is none or the language is null or empty. A text
+		/// without language lines is given unchanged.
 		/// </summary>
 		public static string GetLocalizedText(string textArg, string languageArg)
 		{
-			if (string.IsNullOrEmpty(textArg) || string.IsNullOrEmpty(languageArg)) { return textArg; }
+			if (string.IsNullOrEmpty(textArg)) { return textArg; }
 			MatchCollection matches = LanguageLineRegex.Matches(textArg);
 			if (matches.Count == 0) { return textArg; }
 			for (int index = 0; index < matches.Count; ++index)

@@ -87,6 +87,12 @@ namespace Got.Mosaic
 		/// </summary>
 		private Boolean IsDraggingCell;
 		/// <summary>
+		/// True from the button down of a double click on a cell to its button up, where the cell
+		/// is edited. Mono counts a control's clicks until it sees the button go up, so a dialog
+		/// opened on the button down made every later click a double click.
+		/// </summary>
+		private Boolean IsDoubleClickingCell;
+		/// <summary>
 		/// Index of the first grid column shown. Every drawing, hit test and paste loop runs from
 		/// this offset to offset + MosaicColumns - 1.
 		/// </summary>
@@ -181,6 +187,7 @@ namespace Got.Mosaic
 			this.MosaicControl = this.MosaicPanel;
 			this.MosaicControl.MouseDown += new MouseEventHandler(this.Mosaic_MouseDown);
 			this.MosaicControl.MouseMove += new MouseEventHandler(this.Mosaic_MouseMove);
+			this.MosaicControl.MouseUp += new MouseEventHandler(this.Mosaic_MouseUp);
 			this.MosaicControl.DragOver += new DragEventHandler(this.Mosaic_DragOver);
 			this.MosaicControl.DragDrop += new DragEventHandler(this.Mosaic_DragDrop);
 			this.PicturePreviewControl = this.PicturePreviewPanel;
@@ -393,9 +400,9 @@ namespace Got.Mosaic
 			this.HidePreview(true);
 			if (e.Button == MouseButtons.Left && this.ContextMenuDescriptor != null)
 			{
-				// A double click edits the cell. A single click starts a drag of the cell
-				// descriptor, which Mosaic_DragDrop reads back through ContextMenuDescriptor.
-				if (e.Clicks > 1) { this.EditCellMenuItem.PerformClick(); }
+				// A double click edits the cell on its button up. A single click starts a drag of the
+				// cell descriptor, which Mosaic_DragDrop reads back through ContextMenuDescriptor.
+				if (e.Clicks > 1) { this.IsDoubleClickingCell = true; }
 				else
 				{
 					this.IsDraggingCell = true;
@@ -412,6 +419,12 @@ namespace Got.Mosaic
 			{
 				this.ShowPreview(this.ContextMenuDescriptor, true);
 			}
+		}
+		private void Mosaic_MouseUp(object sender, MouseEventArgs e)
+		{
+			if (!this.IsDoubleClickingCell) { return; }
+			this.IsDoubleClickingCell = false;
+			this.EditCellMenuItem.PerformClick();
 		}
 		private void Mosaic_MouseMove(object sender, MouseEventArgs e)
 		{
@@ -489,11 +502,12 @@ namespace Got.Mosaic
 						// The modifier key state picks the action: none moves the cell, the others
 						// exchange whole cells, exchange only file names, or copy text with or
 						// without linked filters. Any other combination does nothing.
-						if (e.KeyState == 0) { this.MoveCellTo(e.X, e.Y); }
-						else if (e.KeyState == 4) { this.ExchangeCells(e.X, e.Y, false); }
-						else if (e.KeyState == 12) { this.ExchangeCells(e.X, e.Y, true); }
-						else if (e.KeyState == 32) { this.CopyCellText(e.X, e.Y, false, true); }
-						else if (e.KeyState == 40) { this.CopyCellText(e.X, e.Y, true, true); }
+						Int32 keyState = SearchFilterTreeView.GetDropKeyState(e);
+						if (keyState == 0) { this.MoveCellTo(e.X, e.Y); }
+						else if (keyState == 4) { this.ExchangeCells(e.X, e.Y, false); }
+						else if (keyState == 12) { this.ExchangeCells(e.X, e.Y, true); }
+						else if (keyState == 32) { this.CopyCellText(e.X, e.Y, false, true); }
+						else if (keyState == 40) { this.CopyCellText(e.X, e.Y, true, true); }
 					}
 					else
 					{
@@ -1529,6 +1543,7 @@ namespace Got.Mosaic
 				// One path per clipboard line; lines that are not picture files are ignored.
 				for (String fileName; (fileName = reader.ReadLine()) != null;)
 				{
+					if (fileName.IsEmpty()) { continue; }
 					Boolean isPictureFile = GraphicUtil.IsPictureFile(fileName);
 					if (isPictureFile) { fileNames.Add(fileName); }
 				}
@@ -1960,7 +1975,7 @@ namespace Got.Mosaic
 				try
 				{
 					this.MosaicSettings.IsModified = true;
-					this.SearchFilterTreeView.Nodes.Remove(deleteNodeArg);
+					deleteNodeArg.Remove();
 					if (focusNodeArg != null) { this.SearchFilterTreeView.SelectedNode = focusNodeArg; }
 				}
 				finally

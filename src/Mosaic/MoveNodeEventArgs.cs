@@ -11,7 +11,7 @@ namespace Got.Mosaic {
     public class MoveNodeEventArgs: EventArgs {
 
         /// <summary>
-        /// Filled from DragEventArgs.KeyState at the time of the drop.
+        /// Filled from the key state at the time of the drop (SearchFilterTreeView.GetDropKeyState).
         /// </summary>
         public bool IsAltKey = false;
         public bool IsControlKey = false;

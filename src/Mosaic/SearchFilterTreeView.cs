@@ -68,6 +68,17 @@ namespace Got.Mosaic {
         private const int MK_CONTROL = 0x08;
         private const int MK_ALT = 0x20;
 
+        /// <summary>
+        /// The drop's key state with the modifier keys held now added in MK_ bits: Mono hands the
+        /// drop a key state of 0 whatever keys are held.
+        /// </summary>
+        internal static int GetDropKeyState(DragEventArgs dragEventArgsArg) {
+            return dragEventArgsArg.KeyState
+                | ((ModifierKeys & Keys.Shift) != 0 ? MK_SHIFT : 0)
+                | ((ModifierKeys & Keys.Control) != 0 ? MK_CONTROL : 0)
+                | ((ModifierKeys & Keys.Alt) != 0 ? MK_ALT : 0);
+        }
+
         //----------------------------------------------------------
         public SearchFilterTreeView() {
             InitializeComponent();
@@ -216,6 +227,7 @@ namespace Got.Mosaic {
                     return;
                 }
             }
+            base.OnKeyDown(keyEventArgsArg);
         }
 
         protected override void OnKeyPress(KeyPressEventArgs keyPressEventArgsArg) {
@@ -249,9 +261,10 @@ namespace Got.Mosaic {
                     // Same checks as OnDragOver, since the drop position is read again here.
                     if(dragNode != null && dropNode != null && dropNode != dragNode) {
                         if(MoveNode != null) {
-                            bool isAltKey = (dragEventArgsArg.KeyState & MK_ALT) != 0;
-                            bool isControlKey = (dragEventArgsArg.KeyState & MK_CONTROL) != 0;
-                            bool isShiftKey = (dragEventArgsArg.KeyState & MK_SHIFT) != 0;
+                            int keyState = GetDropKeyState(dragEventArgsArg);
+                            bool isAltKey = (keyState & MK_ALT) != 0;
+                            bool isControlKey = (keyState & MK_CONTROL) != 0;
+                            bool isShiftKey = (keyState & MK_SHIFT) != 0;
                             MoveNodeEventArgs moveNodeEventArgs = new MoveNodeEventArgs(isAltKey, isControlKey, isShiftKey, dragNode, dropNode);
                             this.MoveNode(this, moveNodeEventArgs);
                         }

@@ -22,7 +22,7 @@ public class CellTests
             string red = harness.Picture("red.png", Color.Red);
             string blue = harness.Picture("blue.png", Color.Blue);
             harness.Start(harness.Mosaic("paste.mos", 1, Harness.Cell(0, 0, harness.Picture("old.png", Color.Green))));
-            Clipboard.SetText(red + "\nnotes.txt\n" + blue + "\n");
+            Clipboard.SetText(red + "\n\nnotes.txt\n" + blue + "\n");
 
             harness.Click("PasteFilesMenuItem");
 
@@ -184,11 +184,14 @@ public class CellTests
                 ListBox list = Harness.Field<ListBox>(form, "LinkedSearchFiltersListBox");
                 list.SelectedIndex = 0;
                 Harness.Handle(form, "LinkedSearchFiltersListBox_DoubleClick");
-                Assert.Equal(1, list.Items.Count);
+                Assert.Equal(((SearchFilter)first.Tag).Id, ((SearchFilterIdPath)list.Items[0]).Id);
                 Assert.Equal(2, cell.LinkedSearchFilters.Count);
+                // The last entry too: the list empties with no error.
+                Harness.Handle(form, "LinkedSearchFiltersListBox_DoubleClick");
+                Assert.Equal(0, list.Items.Count);
                 Harness.Handle(form, "OkayButton_Click");
             }
-            Assert.Equal(new[] { ((SearchFilter)first.Tag).Id }, cell.LinkedSearchFilters.Cast<string>());
+            Assert.Empty(cell.LinkedSearchFilters);
         }
     }
 
@@ -377,22 +380,23 @@ public class CellTests
         {
             string picture = harness.Picture("grey.png", Color.Gray);
             harness.Start(harness.Mosaic("text.mos", 0, Harness.Cell(0, 0, picture, "Attack twice.\nde=Zweimal angreifen.")));
-            Bitmap unchanged = CellBitmap(harness);
+            Bitmap noLanguage = CellBitmap(harness);
             harness.Settings.Language = "de";
             harness.Call("SetupMosaic");
             Bitmap german = CellBitmap(harness);
             harness.Settings.Language = "fr";
             harness.Call("SetupMosaic");
             Bitmap french = CellBitmap(harness);
-            Assert.False(SamePixels(unchanged, german));
             Assert.False(SamePixels(french, german));
 
-            // French has no version: the default text is drawn, as a cell with only that text.
+            // No language and French, which has no version: the default text is drawn, as a cell
+            // with only that text.
             harness.Settings.CellDescriptors[0, 0].Directive = "Attack twice.";
             harness.Settings.Language = null;
             harness.Call("SetupMosaic");
             Bitmap english = CellBitmap(harness);
             Assert.True(SamePixels(french, english));
+            Assert.True(SamePixels(noLanguage, english));
 
             ToolStripMenuItem textBoxes = (ToolStripMenuItem)harness.Get("ShowTextBoxesMenuItem");
             textBoxes.Checked = false;

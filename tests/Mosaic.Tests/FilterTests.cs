@@ -122,6 +122,8 @@ public class FilterTests
             Assert.Equal("Heroes", filter.Name);
             Assert.Equal("hero", filter.Filters);
 
+            harness.Call("DeleteSearchFilter", harness.AddFilter(first.Nodes, "Child", ""), first, true);
+            Assert.Empty(first.Nodes);
             harness.Call("DeleteSearchFilter", first, second, true);
             Assert.Equal(new[] { "Second" }, harness.Tree.Nodes.Cast<TreeNode>().Select(node => node.Text));
             Assert.Same(second, harness.Tree.SelectedNode);

@@ -85,8 +85,8 @@ public class RulesTests
     {
         string text = "Attack twice.\nde=Zweimal angreifen.\nNoch einmal.\r\nfr=Attaquer deux fois.";
 
-        Assert.Equal(text, Localization.GetLocalizedText(text, null));
-        Assert.Equal(text, Localization.GetLocalizedText(text, ""));
+        Assert.Equal("Attack twice.", Localization.GetLocalizedText(text, null));
+        Assert.Equal("Attack twice.", Localization.GetLocalizedText(text, ""));
         Assert.Equal("Zweimal angreifen.\nNoch einmal.", Localization.GetLocalizedText(text, "DE"));
         Assert.Equal("Attaquer deux fois.", Localization.GetLocalizedText(text, "fr"));
         Assert.Equal("Attack twice.", Localization.GetLocalizedText(text, "it"));
