@@ -60,8 +60,10 @@ namespace Got.Libraries
 		public static Color FadeColor(Color colorArg, Color fadeColorArg, double fadeAmountArg)
 		{
 			// Each channel moves linearly from the first color toward the second; for example R
-			// 100 to 200 at 0.25 gives 100 + 100 * 0.25 = 125. The cast to byte truncates, and
-			// values outside the 0.0 - 1.0 range are not clamped before the cast.
+			// 100 to 200 at 0.25 gives 100 + 100 * 0.25 = 125. The cast to byte truncates; an
+			// amount outside the 0.0 - 1.0 range is clamped first, so it gives one of the two
+			// colors.
+			fadeAmountArg = Math.Max(0.0, Math.Min(1.0, fadeAmountArg));
 			double red = colorArg.R + ((fadeColorArg.R - colorArg.R) * fadeAmountArg);
 			double green = colorArg.G + ((fadeColorArg.G - colorArg.G) * fadeAmountArg);
 			double blue = colorArg.B + ((fadeColorArg.B - colorArg.B) * fadeAmountArg);
@@ -207,7 +209,7 @@ namespace Got.Libraries
 			else
 			{
 				// Fit to bigger axis.
-				isStretched = GetNewPictureSize(pictureWidthArg, pictureHeightArg, ownerWidthArg, ownerHeightArg, stretchArg, stretchSkewMaxArg, fitSmallPictureArg, 0, out ownerW, out ownerH, out skewArg);
+				isStretched = GetNewPictureSize(pictureWidthArg, pictureHeightArg, ownerWidthArg, ownerHeightArg, stretchArg, stretchSkewMaxArg, fitSmallPictureArg, minStretchFitSizeArg, out ownerW, out ownerH, out skewArg);
 				if(!isStretched)
 				{
 					// A tiled picture keeps the owner rectangle at the origin with the fitted
@@ -594,6 +596,7 @@ namespace Got.Libraries
 			Buffer.BlockCopy(header, 0, pCopyright, 0, header.Length);
 			Buffer.BlockCopy(pCopyrightNoNull, 0, pCopyright, header.Length, Math.Min(pCopyrightNoNull.Length, 256));
 			copyrightItem.Value = pCopyright;
+			copyrightItem.Len = pCopyright.Length;
 
 			// Store it to the property item list.
 			bitmapArg.SetPropertyItem(copyrightItem);

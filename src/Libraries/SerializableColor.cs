@@ -74,9 +74,10 @@ namespace Got.Libraries
 		public Color Color
 		{ 
 			get{ return ColorField; } 
-			// Setting Color rewrites Html through the Html setter, so both fields stay in step.
-			// Named colors are written as their names, and others as #RRGGBB; alpha is not kept.
-			set{ ColorField = value; Html = System.Drawing.ColorTranslator.ToHtml(ColorField); } 
+			// Setting Color rewrites the Html field without parsing it back, so Color keeps its
+			// alpha. Named colors are written as their names, and others as #RRGGBB; the Html
+			// form has no alpha.
+			set{ ColorField = value; HtmlField = System.Drawing.ColorTranslator.ToHtml(ColorField); } 
 		}
 	}
 

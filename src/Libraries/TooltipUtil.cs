@@ -24,8 +24,7 @@ namespace Got.Libraries
 			{
 				return null;
 			}
-			// The first open form is the anchor; with no forms open, Show passes null as the
-			// window.
+			// The first open form is the anchor; with no forms open, Show shows nothing.
 			return Application.OpenForms[0];
 		}
 
@@ -61,6 +60,10 @@ namespace Got.Libraries
 			Hide();
 			
 			Control parent = GetParent();
+			if( parent == null )
+			{
+				return;
+			}
 
 			// Border and title bar size
 			int borderWidth  = SystemInformation.BorderSize.Width  + SystemInformation.Border3DSize.Width;

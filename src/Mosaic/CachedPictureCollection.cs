@@ -157,6 +157,7 @@ public class CachedPictureCollection: IEnumerable
         if (!File.Exists(fileNameArg))
             return(null);
 
+        Bitmap pictureDest = null;
         try
         {
             // The full-size source is disposed here; only the scaled copy survives.
@@ -198,7 +199,7 @@ public class CachedPictureCollection: IEnumerable
 
                 // The bitmap is the size of the scaled picture, not the cell. Its offset inside
                 // the cell is kept in PictureRect.
-                Bitmap pictureDest = new Bitmap(pictureDestRect.Width,
+                pictureDest = new Bitmap(pictureDestRect.Width,
                     pictureDestRect.Height);
 
                 using (Graphics graphicsDest = Graphics.FromImage(pictureDest))
@@ -229,6 +230,9 @@ public class CachedPictureCollection: IEnumerable
         }
         catch
         {
+            // A scaled copy made before the failure is released.
+            if (pictureDest != null)
+                pictureDest.Dispose();
             return(null);
         }
     }

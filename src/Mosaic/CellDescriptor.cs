@@ -239,8 +239,8 @@ namespace Got.Mosaic
 			Lore = sourceArg.Lore;
 			Identifier = sourceArg.Identifier;
 			Comment = sourceArg.Comment;
-			// Appends to the existing list instead of replacing it, so names already present can
-			// end up listed twice.
+			// The source's list replaces the existing one.
+			LinkedSearchFilters.Clear();
 			foreach (string searchFilterId in sourceArg.LinkedSearchFilters)
 			{
 				LinkedSearchFilters.Add(searchFilterId);

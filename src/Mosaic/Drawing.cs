@@ -442,8 +442,9 @@ namespace Got.Mosaic
 
                             // clip não funciona sem aliasing
                             var clip = graphicsArg.Clip;
-                            graphicsArg.Clip = new Region(new Rectangle(rectText.Left, rectText.Top,
-                                rectText.Width + /* busca o lado direito */ 1, rectText.Height + /* busca o lado de baixo */ 1));
+                            using (var textClip = new Region(new Rectangle(rectText.Left, rectText.Top,
+                                rectText.Width + /* busca o lado direito */ 1, rectText.Height + /* busca o lado de baixo */ 1)))
+                                graphicsArg.Clip = textClip;
 
                             // Clip and smoothing mode are saved and restored, because the Graphics
                             // is shared with the rest of the cell drawing, which uses
@@ -457,6 +458,7 @@ namespace Got.Mosaic
                             graphicsArg.FillPath(fontBrush, path);
 
                             graphicsArg.Clip = clip;
+                            clip.Dispose();
                             graphicsArg.SmoothingMode = smoothingMode;
                         }
                     }

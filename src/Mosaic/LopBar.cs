@@ -94,10 +94,11 @@ namespace Got.Mosaic {
         private void PaintProgress(Graphics graphicsArg, int offsetArg, int valueArg, Color colorArg) {
             // Example: width 500, height 50 gives margin 10 and a usable width of 480.
             int margin = (int)(InnerMarginFraction * this.Height);
-            // Integer math, multiplied before dividing so small fractions keep precision; with max
-            // 10 and offset 3 on 480 pixels this is 144.
-            int offset = (this.Width - 2 * margin) * offsetArg / ProgressValueMax;
-            int value = (this.Width - 2 * margin) * valueArg / ProgressValueMax;
+            // Integer math, multiplied before dividing so small fractions keep precision, in 64
+            // bits so a large maximum can't overflow; with max 10 and offset 3 on 480 pixels this
+            // is 144.
+            int offset = (int)((long)(this.Width - 2 * margin) * offsetArg / ProgressValueMax);
+            int value = (int)((long)(this.Width - 2 * margin) * valueArg / ProgressValueMax);
             // Zero-width bands are skipped, which also keeps LinearGradientBrush from getting an
             // empty rectangle.
             if(value <= 0) return;

@@ -617,11 +617,10 @@ namespace Got.Mosaic
 		private void ClipPictureFilesMenuItem_Click(object sender, EventArgs e)
 		{
 			StringBuilder output = new StringBuilder();
-			// Goes over grid positions 0 to MosaicRows-1 and 0 to MosaicColumns-1 from the origin,
-			// not the view offset.
-			for (Int32 row = 0; row < this.MosaicSettings.MosaicRows; ++row)
+			// Goes over the visible grid positions, from the view offset on.
+			for (Int32 row = this.RowViewOffset; row < this.MosaicSettings.MosaicRows + this.RowViewOffset; ++row)
 			{
-				for (Int32 column = 0; column < this.MosaicSettings.MosaicColumns; ++column)
+				for (Int32 column = this.ColumnViewOffset; column < this.MosaicSettings.MosaicColumns + this.ColumnViewOffset; ++column)
 				{
 					CellDescriptor descriptor = this.MosaicSettings.CellDescriptors[column, row];
 					if (descriptor != null && descriptor.FileName.HasText()) { output.AppendLine(descriptor.FileName); }
@@ -1359,8 +1358,9 @@ namespace Got.Mosaic
 			if (descriptorArg == null) { throw new ArgumentNullException("descriptorArg"); }
 			SearchFilter searchFilter = this.SearchFilterTreeView.GetSelectedSearchFilter();
 			String namePath = this.SearchFilterTreeView.GetSelectedNodeNamePath();
-			// Removes the link to the selected filter only. When the cell has no such link, the
-			// user is told and nothing changes.
+			// Removes the link to the selected filter only. With no filter selected, or when the
+			// cell has no such link, nothing changes; the user is told of the latter.
+			if (searchFilter == null) { return; }
 			if (descriptorArg.IsLinkedSearchFilter(searchFilter.Id))
 			{
 				this.MosaicSettings.IsModified = true;

@@ -197,8 +197,8 @@ namespace Got.Mosaic {
                 TooltipInfo info = this.TooltipInfo(this, new TooltipInfoEventArgs(filter));
                 if(info != null) {
                     // The tip rectangle covers the hovered row across the full control width, in
-                    // screen coordinates.
-                    Point p = PointToScreen(new Point(this.Bounds.Left, node.Bounds.Top));
+                    // screen coordinates; the row's client point starts at the control's left edge.
+                    Point p = PointToScreen(new Point(0, node.Bounds.Top));
                     Size s = new Size(this.Bounds.Width, this.ItemHeight);
                     Rectangle tipRect = new Rectangle(p, s);
                     Tooltip.ShowTooltip(node, tipRect, TooltipWidthMax, this.BackColor, this.ForeColor, info.Title, info.Message);
@@ -296,7 +296,7 @@ namespace Got.Mosaic {
 
             // Unselected rows are drawn one pixel shorter, leaving a gap line between adjacent
             // backgrounds.
-            int colorBoundReduction = e.State == TreeNodeStates.Selected ? 0 : 1;
+            int colorBoundReduction = (e.State & TreeNodeStates.Selected) != 0 ? 0 : 1;
             Rectangle rectangle = new Rectangle(e.Bounds.Left, e.Bounds.Top, e.Bounds.Width, e.Bounds.Height - colorBoundReduction);
 
             // Each level shifts the text one Indent right; level 0 leaves one Indent for the

@@ -82,7 +82,7 @@ public class StoredSearchFilterCollection: IEnumerable
     public void Insert(int indexArg, StoredSearchFilter itemArg)
     {
         if (indexArg < 0)
-            throw new ArgumentNullException("indexArg");
+            throw new ArgumentOutOfRangeException("indexArg");
 
         if (itemArg == null)
             throw new ArgumentNullException("itemArg");

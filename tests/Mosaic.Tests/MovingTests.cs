@@ -60,6 +60,9 @@ public class MovingTests
 
             Key(harness, Keys.F2);
             Assert.Equal(red, Clipboard.GetText());
+            // Ctrl+K with no filter selected unlinks nothing.
+            Key(harness, Keys.Control | Keys.K);
+            Assert.Empty(harness.Settings.CellDescriptors[0, 0].LinkedSearchFilters);
 
             Key(harness, Keys.Delete);
             Assert.Null(harness.Settings.CellDescriptors[0, 0]);

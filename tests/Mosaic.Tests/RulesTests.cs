@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Xml;
 using Got.Libraries.Instrumentation;
 using Got.Mosaic;
 using Xunit;
@@ -114,6 +115,14 @@ public class RulesTests
 
             ExceptionManager.Show("Export", error, true);
             Assert.Equal("Export\n\nFailed to explore file \"x.png\".\n\nNo such program.\n\n(Press \"Cancel\" to ignore the error)", shown);
+
+            // Each entry is well-formed XML, also for a message with angle brackets and an ampersand.
+            ExceptionManager.Show(null, new ArgumentException("Width must be < 10 & > 0."));
+            log = File.ReadAllText(LogManager.CurrentLogFileName);
+            XmlDocument item = new XmlDocument();
+            item.LoadXml(log.Substring(log.LastIndexOf("<LogItem>")));
+            Assert.Equal("0", item.SelectSingleNode("//Exception/@imbrication").Value);
+            Assert.Equal("Width must be < 10 & > 0.", item.SelectSingleNode("//Exception/Message").InnerText);
         }
         finally
         {

@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.IO;
 using System.Reflection;
+using System.Security;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -199,6 +200,8 @@ public class LogItem
 	/// <summary>
 	/// imbrication is the depth in the inner chain, 0 for the outermost. Example: one inner
 	/// exception gives elements numbered 0 and 1. Stack trace lines are re-indented to match.
+	/// Message, stack trace and target site are escaped, as they may hold angle brackets or
+	/// ampersands.
 	/// </summary>
 	public static string GetInnerExceptions(Exception exception, string indent)
 		{
@@ -213,14 +216,14 @@ public class LogItem
 			Type excType = exc.GetType();
 
 			text +=
-				newIndent + "<Exception imbrication=" + imbrication.ToString() + ">" +
+				newIndent + "<Exception imbrication=\"" + imbrication.ToString() + "\">" +
 				newIndent + "\t" + "<Type>" + excType.Namespace + "." + excType.Name + "</Type>" +
-				newIndent + "\t" + "<Message>" + exc.Message + "</Message>" +
+				newIndent + "\t" + "<Message>" + SecurityElement.Escape(exc.Message) + "</Message>" +
 				newIndent + "\t" + "<Source>" + exc.Source + "</Source>" +
 				newIndent + "\t" + "<StackTrace>" + newIndent + "\t\t" +
-					(exc.StackTrace != null ? exc.StackTrace.Replace("\n", newIndent + "\t\t") : "") +
+					(exc.StackTrace != null ? SecurityElement.Escape(exc.StackTrace).Replace("\n", newIndent + "\t\t") : "") +
 					newIndent + "\t" + "</StackTrace>" +
-				newIndent + "\t" + "<TargetSite>" + (exc.TargetSite != null ? exc.TargetSite.ToString() : "") + "</TargetSite>" +
+				newIndent + "\t" + "<TargetSite>" + (exc.TargetSite != null ? SecurityElement.Escape(exc.TargetSite.ToString()) : "") + "</TargetSite>" +
 				newIndent + "</Exception>";
 
 			exc = exc.InnerException;

@@ -54,9 +54,9 @@ namespace Got.Libraries.NativeApi
         public static extern IntPtr LocalAlloc(int flags, int byteCount);
         [DllImport("coredll.dll")]
         public static extern IntPtr LocalFree(IntPtr hMem);
-        [DllImport("user32.dll")]
+        [DllImport("user32.dll", EntryPoint = "RegisterHotKey")]
         public static extern bool RegisterHotkey(IntPtr win, int id, int modifiers, int vkc);
-        [DllImport("user32.dll")]
+        [DllImport("user32.dll", EntryPoint = "UnregisterHotKey")]
         public static extern bool UnregisterHotkey(IntPtr win, int id);
 
 
@@ -397,7 +397,8 @@ namespace Got.Libraries.NativeApi
 		public extern static int SendMessage( IntPtr pWin, int msg, int wParam, int lParam );
 
 
-		[DllImport("kernel32.dll")]
+		// CopyMemory is a header macro; kernel32 exports the function as RtlMoveMemory.
+		[DllImport("kernel32.dll", EntryPoint = "RtlMoveMemory")]
 		public static extern void CopyMemory( IntPtr dest, IntPtr source, int len );
 
 
