@@ -101,10 +101,10 @@ namespace Got.Libraries
 			// a minimum of zero or less turns this check off.
 			if(minStretchFitSizeArg > 0)
 			{
-				// If width and height are less than the specified minimum size.
-				bool noStretchFit = (pictureWidthArg >= minStretchFitSizeArg && pictureHeightArg >= minStretchFitSizeArg);
-				stretchArg &= noStretchFit;
-				fitSmallPictureArg &= noStretchFit;
+				// False if the width or the height is less than the specified minimum size.
+				bool canStretchFit = (pictureWidthArg >= minStretchFitSizeArg && pictureHeightArg >= minStretchFitSizeArg);
+				stretchArg &= canStretchFit;
+				fitSmallPictureArg &= canStretchFit;
 			}
 
 			double imgRatio, ownerRatio, skew;

@@ -173,21 +173,21 @@ public class CachedPictureCollection: IEnumerable
                 // stretched to fill the cell.
                 if (fitSmallerAxisArg)
                 {
-                    bool widthIsLarger, reduce;
-                    double scale;
+                    bool isStretched, isTiled;
+                    double skew;
                     GraphicUtil.GetNewPictureSize(picture.Width,
                         picture.Height, cellWidthArg, cellHeightArg,
                         fitSmallerAxisArg, false, 0, true, false, 0,
-                        out widthIsLarger, out reduce, out pictureSourceRect,
-                        out pictureDestRect, out scale);
+                        out isStretched, out isTiled, out pictureSourceRect,
+                        out pictureDestRect, out skew);
                 }
                 else if (keepAspectRatioArg)
                 {
                     int width, height;
-                    double scale;
+                    double skew;
                     GraphicUtil.GetNewPictureSize(picture.Width, picture.Height,
                         cellWidthArg, cellHeightArg, false, 0,
-                        true, 0, out width, out height, out scale);
+                        true, 0, out width, out height, out skew);
 
                     // Centres the scaled picture in the cell, e.g. cell 200x100 and picture
                     // 150x100 give left 25, top 0.

@@ -103,16 +103,16 @@ namespace Got.Mosaic
 		/// <summary>
 		/// Create a new descriptor at the given position.
 		/// </summary>
-		public CellDescriptor(int columnsArg, int rowsArg)
+		public CellDescriptor(int columnArg, int rowArg)
 		{
-			Column = columnsArg;
-			Row = rowsArg;
+			Column = columnArg;
+			Row = rowArg;
 		}
 
 		/// <summary>
 		/// Create a new descriptor at the given position for the given file.
 		/// </summary>
-		public CellDescriptor(int columnsArg, int rowsArg, string fileNameArg) : this(columnsArg, rowsArg)
+		public CellDescriptor(int columnArg, int rowArg, string fileNameArg) : this(columnArg, rowArg)
 		{
 			if (TextUtil.IsEmpty(fileNameArg))
 			{

@@ -84,7 +84,7 @@ namespace Got.Mosaic
             int frameThicknessArg,
             string languageArg,
             string textArg,
-            bool emptyRootArg,
+            bool emptyIdentifierArg,
             CellTextBoxAlignment boxAlignmentArg,
             double boxHMarginArg,
             double boxVMarginArg,
@@ -123,9 +123,9 @@ namespace Got.Mosaic
             var fontSizeTooSmall = fontSize < FontSizeMin;
             if (fontSizeTooSmall) fontSize = FontSizeMin;
 
-            // When the root is empty, a label too small to read is skipped entirely rather than
-            // shown as a marker.
-            if (fontSizeTooSmall && emptyRootArg) return;
+            // When the cell has no identifier, a label too small to read is skipped entirely rather
+            // than shown as a marker.
+            if (fontSizeTooSmall && emptyIdentifierArg) return;
 
             var fontStyle = FontStyle.Regular;
             if (fontBoldArg) fontStyle |= FontStyle.Bold;
@@ -403,13 +403,13 @@ namespace Got.Mosaic
 
                     // Translucency is a percentage turned into alpha: 0 gives 255, fully opaque;
                     // 100 gives 0, and the background fill is then skipped.
-                    var backColor = (byte)(255 * (1.0 - backTranslucencyArg / 100.0));
+                    var backAlpha = (byte)(255 * (1.0 - backTranslucencyArg / 100.0));
 
-                    var backColorOpac = Color.FromArgb(backColor, backColorArg);
+                    var backColorOpac = Color.FromArgb(backAlpha, backColorArg);
 
                     using (Brush fontBrush = new SolidBrush(fontColorArg))
                     {
-                        if (backColor > 0)
+                        if (backAlpha > 0)
                         {
                             // When a texture file is set, it replaces the solid background and the
                             // translucency color is not used for the fill.
@@ -484,7 +484,7 @@ namespace Got.Mosaic
             // on small cells.
             if (MosaicSettings.ShowCellFrame && frameThickness <= 0) frameThickness = 1;
 
-            var imageSizeFilled = false;
+            var fromPictureCache = false;
             using (Brush backBrush = new SolidBrush(mosaicBackFaderColor))
             {
                 // cell
@@ -514,7 +514,7 @@ namespace Got.Mosaic
                         MosaicSettings.FitSmallerAxis,
                         MosaicSettings.KeepAspectRatio,
                         doCachePictureArg,
-                        out imageSizeFilled
+                        out fromPictureCache
                         );
 
                     // If the stored path fails, the same file name is retried in the directory of
@@ -535,7 +535,7 @@ namespace Got.Mosaic
                                 MosaicSettings.FitSmallerAxis,
                                 MosaicSettings.KeepAspectRatio,
                                 doCachePictureArg,
-                                out imageSizeFilled
+                                out fromPictureCache
                                 );
                         }
                     }
@@ -552,9 +552,9 @@ namespace Got.Mosaic
 
                             // The fader only covers the picture area, not the margins. With the
                             // default translucency of 100 the alpha is 0 and no fill is drawn.
-                            var faderTranslucency = (byte)(255 * (1.0 - PictureFaderTranslucency / 100.0));
-                            var faderColorOpac = Color.FromArgb(faderTranslucency, PictureFaderColor);
-                            if (faderTranslucency > 0)
+                            var faderAlpha = (byte)(255 * (1.0 - PictureFaderTranslucency / 100.0));
+                            var faderColorOpac = Color.FromArgb(faderAlpha, PictureFaderColor);
+                            if (faderAlpha > 0)
                             using (Brush faderBrush = new SolidBrush(faderColorOpac))
                             {
                                 graphicsArg.FillRectangle(faderBrush, pictureLocation.X, pictureLocation.Y,
@@ -573,8 +573,8 @@ namespace Got.Mosaic
                         // Crossout filled cells without picture
                         var missingFileFontSize = FractionReference * MissingPictureFileFontSizeFraction;
 
-                        using (var fontBrush = new Font(MissingPictureFileFontName, (float)missingFileFontSize, GraphicsUnit.Pixel))
-                        using (Brush framesBrush = new SolidBrush(MosaicSettings.LopRemainingColor.Color))
+                        using (var missingFileFont = new Font(MissingPictureFileFontName, (float)missingFileFontSize, GraphicsUnit.Pixel))
+                        using (Brush markerBrush = new SolidBrush(MosaicSettings.LopRemainingColor.Color))
                         {
                             using (var format = new StringFormat())
                             {
@@ -588,7 +588,7 @@ namespace Got.Mosaic
                                     pictureRect.Height
                                     );
 
-                                graphicsArg.DrawString(MissingPictureFileMarker, fontBrush, framesBrush, rectText, format);
+                                graphicsArg.DrawString(MissingPictureFileMarker, missingFileFont, markerBrush, rectText, format);
                             }
                         }
                     }
@@ -843,8 +843,8 @@ namespace Got.Mosaic
                                 penBack.Alignment = PenAlignment.Inset;
                                 graphicsArg.DrawRectangle(penBack, rect);
 
-                                var roundnessReact = (int)(MosaicSettings.CellFrameRoundnessFraction * frameThickness);
-                                DrawRoundRect(graphicsArg, penOpac, rect, roundnessReact);
+                                var roundnessRadius = (int)(MosaicSettings.CellFrameRoundnessFraction * frameThickness);
+                                DrawRoundRect(graphicsArg, penOpac, rect, roundnessRadius);
                             }
                         }
                         else
@@ -855,7 +855,7 @@ namespace Got.Mosaic
                 }
             }
 
-            return imageSizeFilled;
+            return fromPictureCache;
         }
 
         public Drawing CloneXY(int columnsArg, int rowsArg)

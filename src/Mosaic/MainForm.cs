@@ -1257,10 +1257,10 @@ namespace Got.Mosaic
 						{
 							Rectangle cell = this.Drawing.GetCellRect(newBackgroundImage.Size, column, row, this.ColumnViewOffset, this.RowViewOffset);
 							CellDescriptor descriptor = this.MosaicSettings.CellDescriptors[column, row];
-							Boolean incremented = this.Drawing.DrawCell(graphics, cell, descriptor, true, true);
-							// The bar is advanced here only when DrawCell did not already advance
-							// it.
-							if (descriptor != null && !incremented) { this.LopBar.Next(); }
+							Boolean fromPictureCache = this.Drawing.DrawCell(graphics, cell, descriptor, true, true);
+							// The bar is advanced only for the cells whose picture was not in the
+							// cache, which are the ones that take time to load.
+							if (descriptor != null && !fromPictureCache) { this.LopBar.Next(); }
 						}
 					}
 				}
@@ -1762,10 +1762,10 @@ namespace Got.Mosaic
 		public Rectangle GetPreviewRect()
 		{
 			Rectangle rectangle = this.GetCellRect(0, 0);
-			Boolean widthPreserved, heightPreserved;
-			Double aspectRatio;
+			Boolean isStretched, isTiled;
+			Double skew;
 			Rectangle origBounds, destBounds;
-			GraphicUtil.GetNewPictureSize(rectangle.Width, rectangle.Height, this.PicturePreviewControl.BackgroundImage.Width, this.PicturePreviewControl.BackgroundImage.Height, false, false, 0d, true, false, 0, out widthPreserved, out heightPreserved, out origBounds, out destBounds, out aspectRatio);
+			GraphicUtil.GetNewPictureSize(rectangle.Width, rectangle.Height, this.PicturePreviewControl.BackgroundImage.Width, this.PicturePreviewControl.BackgroundImage.Height, false, false, 0d, true, false, 0, out isStretched, out isTiled, out origBounds, out destBounds, out skew);
 			return destBounds;
 		}
 		private void ShowPreview(CellDescriptor descriptorArg, Boolean hideCurrentPreviewArg)

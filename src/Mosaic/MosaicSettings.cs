@@ -2409,7 +2409,7 @@ namespace Got.Mosaic
 
       /// <summary>
       /// The maximum fraction width which the Scenarios boxes can have: 1.0.
-      /// THsi has priority over the setting of the "ScenariosBoxAlignment" field.
+      /// This has priority over the setting of the "ScenariosBoxAlignment" field.
       /// </summary>
       [Category("Cell scenarios"), Description("The maximum fraction width which the scenarios boxes can have. Has priority over \"ScenariosBoxAlignment\".")]
       [DefaultValue(ScenariosMaxWidthFractionDef)]
@@ -2522,7 +2522,7 @@ namespace Got.Mosaic
 
       /// <summary>
       /// The maximum fraction width which the Numerics boxes can have: 1.0.
-      /// THsi has priority over the setting of the "NumericsBoxAlignment" field.
+      /// This has priority over the setting of the "NumericsBoxAlignment" field.
       /// </summary>
       [Category("Cell numerics"), Description("The maximum fraction width which the numerics boxes can have. Has priority over \"NumericsBoxAlignment\".")]
       [DefaultValue(NumericsMaxWidthFractionDef)]
@@ -2635,7 +2635,7 @@ namespace Got.Mosaic
 
       /// <summary>
       /// The maximum fraction width which the Faction boxes can have: 1.0.
-      /// THsi has priority over the setting of the "FactionBoxAlignment" field.
+      /// This has priority over the setting of the "FactionBoxAlignment" field.
       /// </summary>
       [Category("Cell faction"), Description("The maximum fraction width which the faction boxes can have. Has priority over \"FactionBoxAlignment\".")]
       [DefaultValue(FactionMaxWidthFractionDef)]

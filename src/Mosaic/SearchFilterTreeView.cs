@@ -275,8 +275,8 @@ namespace Got.Mosaic {
                     CellDescriptor cellDescriptor = dragEventArgsArg.Data.GetData(typeof(CellDescriptor)) as CellDescriptor; 
                     // The drop node may be null here; handlers get it as it is.
                     TreeNode dropNode = this.GetNodeAt(PointToClient(new Point(dragEventArgsArg.X, dragEventArgsArg.Y))); 
-                    DroppedCellDescriptorEventArgs droppedCellIdentifierEventArgs = new DroppedCellDescriptorEventArgs(cellDescriptor, dropNode);
-                    DroppedCellDescriptor(this, droppedCellIdentifierEventArgs);
+                    DroppedCellDescriptorEventArgs droppedCellDescriptorEventArgs = new DroppedCellDescriptorEventArgs(cellDescriptor, dropNode);
+                    DroppedCellDescriptor(this, droppedCellDescriptorEventArgs);
                 }
             }
         }
@@ -413,7 +413,7 @@ namespace Got.Mosaic {
         public TreeNode FindSearchFilter(TreeNodeCollection nodesArg, ref TreeNode startNodeArg, string filterNameArg, bool partialMatchArg, bool checkCommentArg, bool recursiveArg) {
 
             //===
-            if(TextUtil.IsEmpty(filterNameArg)) throw new ArgumentNullException("searchFilterIdArg");
+            if(TextUtil.IsEmpty(filterNameArg)) throw new ArgumentNullException("filterNameArg");
             if(nodesArg == null || filterNameArg.Length <= 0) return null;
 
             //===

@@ -101,7 +101,7 @@ public class StoredSearchFilterCollection: IEnumerable
     public void Remove(StoredSearchFilter itemArg)
     {
         if (itemArg == null)
-            throw new ArgumentNullException("indexArg");
+            throw new ArgumentNullException("itemArg");
 
         if (Count <= 0)
             return;

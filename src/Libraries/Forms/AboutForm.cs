@@ -36,7 +36,7 @@ namespace Got.Libraries.Forms
 		AuthorLabel.Text = AssemblyUtil.Copyright;
 		}
 
-	private void VisitSitebutton_Click(object sender, System.EventArgs e)
+	private void VisitWebsitebutton_Click(object sender, System.EventArgs e)
 		{
 		WebUtil.VisitUri(AboutSiteUri);
 		}
@@ -125,7 +125,7 @@ namespace Got.Libraries.Forms
 		this.VisitWebsitebutton.TabIndex = 0;
 		this.VisitWebsitebutton.Text = "Visit website";
 		this.VisitWebsitebutton.UseVisualStyleBackColor = true;
-		this.VisitWebsitebutton.Click += new System.EventHandler(this.VisitSitebutton_Click);
+		this.VisitWebsitebutton.Click += new System.EventHandler(this.VisitWebsitebutton_Click);
 		// 
 		// AuthorLabel
 		// 
