@@ -95,14 +95,14 @@ namespace Got.Mosaic
 
             string[] predefinedFilters = new string[]
             {
-                "Filter to avoid matching",
-                "%Empty attributes%",
-                "%Empty scenarios%",
-                "%Empty numerics%",
-                "%Empty faction%",
-                "%Empty directive%",
-                "%Empty lore%",
-                "%Empty identifier%",
+                SearchFilter.FilterToAvoidMatching,
+                CellDescriptorCollection.SearchFilterEmptyAttributes,
+                CellDescriptorCollection.SearchFilterEmptyScenarios,
+                CellDescriptorCollection.SearchFilterEmptyNumerics,
+                CellDescriptorCollection.SearchFilterEmptyFaction,
+                CellDescriptorCollection.SearchFilterEmptyDirective,
+                CellDescriptorCollection.SearchFilterEmptyLore,
+                CellDescriptorCollection.SearchFilterEmptyIdentifier,
             };
 
             FilterComboBox.Items.AddRange(predefinedFilters);
@@ -125,9 +125,9 @@ namespace Got.Mosaic
             CommentTextBox.Text = SearchFilter.Comment;
 
             // These limits apply to typing; the values loaded above are set before them.
-            NameTextBox.MaxLength = 100;
-            FilterComboBox.MaxLength = 100;
-            CommentTextBox.MaxLength = 1000;
+            NameTextBox.MaxLength = SearchFilter.NameSizeMax;
+            FilterComboBox.MaxLength = SearchFilter.FilterSizeMax;
+            CommentTextBox.MaxLength = SearchFilter.CommentSizeMax;
 
             if (focusNameArg)
             {

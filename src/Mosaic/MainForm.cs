@@ -12,6 +12,7 @@ using System.Xml.Serialization;
 using Got.Libraries;
 using Got.Libraries.Forms;
 using Got.Libraries.Instrumentation;
+using Got.Libraries.NativeApi;
 
 namespace Got.Mosaic
 {
@@ -223,12 +224,12 @@ namespace Got.Mosaic
 		protected override void WndProc(ref Message messageArg)
 		{
 			base.WndProc(ref messageArg);
-			if (messageArg.Msg == 274)
+			if (messageArg.Msg == NativeApiUtil.WM_SYSCOMMAND)
 			{
 				// Maximize and restore do not raise ResizeEnd, so the bitmap is rebuilt here. The
 				// bar is repositioned before and after SetupMosaic because the rebuild can change
 				// the layout.
-				if (((Int32)messageArg.WParam) == 61488 || ((Int32)messageArg.WParam) == 61728 /* SC_RESTORE */)
+				if (((Int32)messageArg.WParam) == NativeApiUtil.SC_MAXIMIZE || ((Int32)messageArg.WParam) == NativeApiUtil.SC_RESTORE)
 				{
 					this.LopBar.Reposition();
 					this.SetupMosaic();
@@ -504,10 +505,10 @@ namespace Got.Mosaic
 						// without linked filters. Any other combination does nothing.
 						Int32 keyState = SearchFilterTreeView.GetDropKeyState(e);
 						if (keyState == 0) { this.MoveCellTo(e.X, e.Y); }
-						else if (keyState == 4) { this.ExchangeCells(e.X, e.Y, false); }
-						else if (keyState == 12) { this.ExchangeCells(e.X, e.Y, true); }
-						else if (keyState == 32) { this.CopyCellText(e.X, e.Y, false, true); }
-						else if (keyState == 40) { this.CopyCellText(e.X, e.Y, true, true); }
+						else if (keyState == SearchFilterTreeView.MK_SHIFT) { this.ExchangeCells(e.X, e.Y, false); }
+						else if (keyState == (SearchFilterTreeView.MK_SHIFT | SearchFilterTreeView.MK_CONTROL)) { this.ExchangeCells(e.X, e.Y, true); }
+						else if (keyState == SearchFilterTreeView.MK_ALT) { this.CopyCellText(e.X, e.Y, false, true); }
+						else if (keyState == (SearchFilterTreeView.MK_CONTROL | SearchFilterTreeView.MK_ALT)) { this.CopyCellText(e.X, e.Y, true, true); }
 					}
 					else
 					{
@@ -835,8 +836,8 @@ namespace Got.Mosaic
 			{
 				if (this.MosaicSettings.FileName.HasText()) { dialog.InitialDirectory = Path.GetDirectoryName(this.MosaicSettings.FileName); }
 				dialog.OverwritePrompt = true;
-				dialog.Filter = "Mosaics|*.mos";
-				dialog.DefaultExt = ".mos";
+				dialog.Filter = MosaicSettings.FileNameFilter;
+				dialog.DefaultExt = MosaicSettings.FileNameExt;
 				if (dialog.ShowDialog(this) == DialogResult.OK) { this.SaveMosaic(dialog.FileName); }
 			}
 		}
@@ -847,8 +848,8 @@ namespace Got.Mosaic
 			{
 				if (this.MosaicSettings.FileName.HasText()) { dialog.InitialDirectory = Path.GetDirectoryName(this.MosaicSettings.FileName); }
 				dialog.CheckFileExists = true;
-				dialog.Filter = "Mosaics|*.mos";
-				dialog.DefaultExt = ".mos";
+				dialog.Filter = MosaicSettings.FileNameFilter;
+				dialog.DefaultExt = MosaicSettings.FileNameExt;
 				if (dialog.ShowDialog(this) == DialogResult.OK) { this.LoadMosaic(dialog.FileName); }
 			}
 		}
@@ -858,8 +859,8 @@ namespace Got.Mosaic
 			{
 				if (this.MosaicSettings.FileName.HasText()) { dialog.InitialDirectory = Path.GetDirectoryName(this.MosaicSettings.FileName); }
 				dialog.CheckFileExists = true;
-				dialog.Filter = "Mosaics|*.mos";
-				dialog.DefaultExt = ".mos";
+				dialog.Filter = MosaicSettings.FileNameFilter;
+				dialog.DefaultExt = MosaicSettings.FileNameExt;
 				if (dialog.ShowDialog(this) == DialogResult.OK) { this.CopyFileNamesFromMosaic(dialog.FileName); }
 			}
 		}
@@ -978,7 +979,7 @@ namespace Got.Mosaic
 			{
 				this.IgnoreSearchFilterTreeFocus = true;
 				SearchFilter searchFilter = new SearchFilter();
-				TreeNode treeNode = new TreeNode("New...");
+				TreeNode treeNode = new TreeNode(SearchFilter.NewSearchFilterName);
 				treeNode.Tag = searchFilter;
 				TreeNode parentNode = selectedNode == null ? null : selectedNode.Parent;
 				TreeNodeCollection treeNodeCollection = parentNode == null ? this.SearchFilterTreeView.Nodes : parentNode.Nodes;
@@ -1003,7 +1004,7 @@ namespace Got.Mosaic
 			{
 				this.IgnoreSearchFilterTreeFocus = true;
 				SearchFilter searchFilter = new SearchFilter();
-				TreeNode treeNode = new TreeNode("New...");
+				TreeNode treeNode = new TreeNode(SearchFilter.NewSearchFilterName);
 				treeNode.Tag = searchFilter;
 				selectedNode.Nodes.Add(treeNode);
 				this.SearchFilterTreeView.SelectedNode = treeNode;
@@ -1046,11 +1047,11 @@ namespace Got.Mosaic
 		}
 		private void GotoTemporarySearchFilterMenuItem_Click(object sender, EventArgs e)
 		{
-			this.AddEditNamedSearchFilter("Temporary", null, true);
+			this.AddEditNamedSearchFilter(SearchFilter.TemporarySearchFilterName, null, true);
 		}
 		private void GotoFavoritesSearchFilterMenuItem_Click(object sender, EventArgs e)
 		{
-			this.AddEditNamedSearchFilter("Favorites", "Filter to avoid matching", true);
+			this.AddEditNamedSearchFilter(SearchFilter.FavoritesSearchFilterName, SearchFilter.FilterToAvoidMatching, true);
 		}
 
 		private void LopBegin(Int32 actualItemsCountArg, Boolean forceShowArg)
@@ -1344,7 +1345,7 @@ namespace Got.Mosaic
 		private void LinkPreviewedCellToFavorites(CellDescriptor descriptorArg)
 		{
 			if (descriptorArg == null) { throw new ArgumentNullException("descriptorArg"); }
-			TreeNode node = this.AddEditNamedSearchFilter("Favorites", "Filter to avoid matching", false);
+			TreeNode node = this.AddEditNamedSearchFilter(SearchFilter.FavoritesSearchFilterName, SearchFilter.FilterToAvoidMatching, false);
 			this.LinkSearchFilter(descriptorArg, node);
 		}
 		private void LinkPreviewedCellToCurrent(CellDescriptor descriptorArg)
@@ -2031,7 +2032,7 @@ namespace Got.Mosaic
 			if (fileNameArg.IsEmpty()) { return; }
 			// Only ".mos" files are loaded, in any letter case; other files dropped or passed are
 			// ignored.
-			if (String.Compare(Path.GetExtension(fileNameArg), ".mos", StringComparison.OrdinalIgnoreCase) != 0) { return; }
+			if (String.Compare(Path.GetExtension(fileNameArg), MosaicSettings.FileNameExt, StringComparison.OrdinalIgnoreCase) != 0) { return; }
 			try
 			{
 				this.IgnoreSearchFilterTreeFocus = true;
@@ -2055,7 +2056,7 @@ namespace Got.Mosaic
 		public void CopyFileNamesFromMosaic(String fileNameArg)
 		{
 			if (fileNameArg.IsEmpty() || this.MosaicSettings == null) { return; }
-			if (String.Compare(Path.GetExtension(fileNameArg), ".mos", StringComparison.OrdinalIgnoreCase) != 0) { return; }
+			if (String.Compare(Path.GetExtension(fileNameArg), MosaicSettings.FileNameExt, StringComparison.OrdinalIgnoreCase) != 0) { return; }
 			MosaicSettings mosaicSettings = MosaicSettings.Load(fileNameArg);
 			MosaicSettings target = this.MosaicSettings;
 			target.IsModified = true;

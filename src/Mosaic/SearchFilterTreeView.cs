@@ -62,11 +62,11 @@ namespace Got.Mosaic {
 
         /// <summary>
         /// Bits of DragEventArgs.KeyState read in OnDragDrop to report the modifier keys to
-        /// MoveNode handlers.
+        /// MoveNode handlers, and in the mosaic's drop to pick the cell action.
         /// </summary>
-        private const int MK_SHIFT = 0x04;
-        private const int MK_CONTROL = 0x08;
-        private const int MK_ALT = 0x20;
+        internal const int MK_SHIFT = 0x04;
+        internal const int MK_CONTROL = 0x08;
+        internal const int MK_ALT = 0x20;
 
         /// <summary>
         /// The drop's key state with the modifier keys held now added in MK_ bits: Mono hands the

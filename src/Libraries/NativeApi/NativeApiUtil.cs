@@ -377,15 +377,13 @@ namespace Got.Libraries.NativeApi
 		
 		public static bool IsControlKeyPressed()
 		{
-			// The constant equals 0x11, the virtual key code of Ctrl.
-			return IsKeyPressed( NativeApiUtil.WM_QUERYENDSESSION );
+			return IsKeyPressed( (int)System.Windows.Forms.Keys.ControlKey );
 		}
 		
 		
 		public static bool IsShiftKeyPressed()
 		{
-			// 16 is the virtual key code of Shift.
-			return IsKeyPressed( 16 );
+			return IsKeyPressed( (int)System.Windows.Forms.Keys.ShiftKey );
 		}
 
 
