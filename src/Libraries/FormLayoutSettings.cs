@@ -120,7 +120,7 @@ public class FormLayoutSettings
         // even while maximized, so saved bounds are the restore bounds.
         GetWindowPlacement(TargetForm.Handle, ref info);
         // Only maximized is recorded; minimized or normal both store false.
-        IsMaximized = info.showCmd == NativeApiUtil.SW_SHOWMAXIMIZED;
+        IsMaximized = info.showCmd == SW_SHOWMAXIMIZED;
         FormLeft = info.rcNormalPosition.Left;
         FormTop = info.rcNormalPosition.Top;
         FormRight = info.rcNormalPosition.Right;

@@ -351,10 +351,9 @@ namespace Got.Libraries
 				// Quality is passed as a long, which the JPEG encoder expects, and usually lies in
 				// the range 0 - 100. If no JPEG encoder is found, the null encoder makes Save
 				// fail, and that failure is rethrown by the catch below.
-				System.Drawing.Imaging.Encoder encoder2 = System.Drawing.Imaging.Encoder.Quality;
 				using(EncoderParameters encoderParams = new EncoderParameters(1))
 				{
-					using(EncoderParameter encoderParam = new EncoderParameter(encoder2, (long)qualityArg))
+					using(EncoderParameter encoderParam = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)qualityArg))
 					{
 						encoderParams.Param[0] = encoderParam;
 						//

@@ -106,8 +106,7 @@ namespace Got.Libraries
 				// differ even if the values match.
 				XmlUtil.Serialize( this          , memoryStream1 );
 				XmlUtil.Serialize( settingsFile  , memoryStream2 );
-				bool sequenceEqual = Enumerable.SequenceEqual( memoryStream1.ToArray(), memoryStream2.ToArray() );
-				return !sequenceEqual;
+				return !Enumerable.SequenceEqual( memoryStream1.ToArray(), memoryStream2.ToArray() );
 			}
 		}
 		

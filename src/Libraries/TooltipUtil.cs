@@ -78,7 +78,7 @@ namespace Got.Libraries
 			TooltipField.ShowAlways    = true;
 			
 			// The duration is converted to milliseconds; for example 2.5 becomes 2500.
-			TooltipField.Show(textArg, (IWin32Window)parent, p, (int)(showDurationArg*1000));
+			TooltipField.Show(textArg, parent, p, (int)(showDurationArg*1000));
 		}
 		
 		

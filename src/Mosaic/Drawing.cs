@@ -820,12 +820,11 @@ namespace Got.Mosaic
 
                 if (MosaicSettings.ShowCellFrame)
                 {
-                    var border = frameThickness == 1 ? 0 : 0;
                     // A 1 px rectangle outline reaches one pixel past its width and height, so it
                     // is shrunk by one pixel to stay inside the picture area.
-                    var border2 = frameThickness == 1 ? -1 : 0;
-                    var rect = new Rectangle(pictureRect.Left + border, pictureRect.Top + border,
-                        pictureRect.Width - border + border2, pictureRect.Height - border + border2);
+                    var shrink = frameThickness == 1 ? 1 : 0;
+                    var rect = new Rectangle(pictureRect.Left, pictureRect.Top,
+                        pictureRect.Width - shrink, pictureRect.Height - shrink);
 
                     var frameAlpha = (byte)(255 * (1.0 - MosaicSettings.CellFrameTranslucency / 100.0));
                     using (var penOpac = new Pen(Color.FromArgb(frameAlpha, MosaicSettings.CellFrameColor.Color), frameThickness))
@@ -863,8 +862,7 @@ namespace Got.Mosaic
             var ms = (MosaicSettings)MosaicSettings.Clone();
             ms.MosaicColumns = columnsArg;
             ms.MosaicRows = rowsArg;
-            var result = new Drawing(ms);
-            return result;
+            return new Drawing(ms);
         }
 
         public Drawing Clone11()

@@ -1545,8 +1545,7 @@ namespace Got.Mosaic
 				for (String fileName; (fileName = reader.ReadLine()) != null;)
 				{
 					if (fileName.IsEmpty()) { continue; }
-					Boolean isPictureFile = GraphicUtil.IsPictureFile(fileName);
-					if (isPictureFile) { fileNames.Add(fileName); }
+					if (GraphicUtil.IsPictureFile(fileName)) { fileNames.Add(fileName); }
 				}
 				String[] items = new String[fileNames.Count];
 				for (Int32 index = 0; index < fileNames.Count; ++index) { items[index] = fileNames[index]; }
@@ -1733,7 +1732,7 @@ namespace Got.Mosaic
 		}
 		private void DeleteFile(String fileNameArg)
 		{
-			if (fileNameArg == null || fileNameArg == null) { throw new ArgumentNullException("fileNameArg"); }
+			if (fileNameArg == null) { throw new ArgumentNullException("fileNameArg"); }
 			if (MessageBox.Show(this, String.Format("Do you want to delete the file \"{0}\"?", fileNameArg), "Delete file", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 			{
 				File.Delete(fileNameArg);

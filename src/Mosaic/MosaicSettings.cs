@@ -3375,7 +3375,7 @@ namespace Got.Mosaic
          // apply to every control, whatever its type.
          if (controlArg is TextBoxBase)
          {
-            ((controlArg as TextBoxBase)).BorderStyle = BorderStyle.FixedSingle;
+            (controlArg as TextBoxBase).BorderStyle = BorderStyle.FixedSingle;
          }
          else if (controlArg is ComboBox)
          {
