@@ -10,7 +10,7 @@ using Got.Mosaic;
 using Xunit;
 
 /// <summary>
-/// Jobs 6 to 20: filling and arranging cells, and the commands on a cell.
+/// Filling and arranging cells, and the commands on a cell.
 /// </summary>
 public class CellTests
 {

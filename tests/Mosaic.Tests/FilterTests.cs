@@ -7,7 +7,7 @@ using Got.Mosaic;
 using Xunit;
 
 /// <summary>
-/// Jobs 24 to 28: the search filter tree, its search rules and its links to cells.
+/// The search filter tree, its search rules and its links to cells.
 /// </summary>
 public class FilterTests
 {

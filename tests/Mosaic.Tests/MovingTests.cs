@@ -5,7 +5,7 @@ using Got.Mosaic;
 using Xunit;
 
 /// <summary>
-/// Jobs 21 to 23: profiles, the view, the preview and the cell tooltip.
+/// Profiles, the view, the preview and the cell tooltip.
 /// </summary>
 public class MovingTests
 {

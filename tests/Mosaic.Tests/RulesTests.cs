@@ -9,8 +9,8 @@ using Got.Mosaic;
 using Xunit;
 
 /// <summary>
-/// The rules that the jobs rest on: the cell collection's moves, the drawing's grid, the
-/// localized texts and the error path (job 29).
+/// The rules that the commands rest on: the cell collection's moves, the drawing's grid, the
+/// localized texts and the error path.
 /// </summary>
 public class RulesTests
 {

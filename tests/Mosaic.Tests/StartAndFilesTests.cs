@@ -8,7 +8,7 @@ using Got.Mosaic;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 5: the start, the .mos files and the mosaic settings.
+/// The start, the .mos files and the mosaic settings.
 /// </summary>
 public class StartAndFilesTests
 {
